@@ -128,7 +128,7 @@ namespace CTSIB
 			{
 				Debug.Log("Show");
 				_active = true;
-				_soundOnly = true;
+				_soundOnly = false;
 				// Starting at half a duration puts delta at 0.5, so the cursor starts centred, at
 				// 0 degrees. Marking the left cue as played keeps it silent for that first half
 				// sweep.
