@@ -12,8 +12,8 @@ namespace CTSIB
 			SceneManager manager = new GameObject("scene manager").AddComponent<SceneManager>();
 			manager.amplitude = amplitude;
 			manager.duration = duration;
-			manager.feedBackTargetHorizontal = new GameObject("horizontal feedback").AddComponent<Slider>();
-			manager.feedBackTargetVertical = new GameObject("vertical feedback").AddComponent<Slider>();
+			manager.feedBackTargetHorizontal = new GameObject("horizontal").AddComponent<Slider>();
+			manager.feedBackTargetVertical = new GameObject("vertical").AddComponent<Slider>();
 			manager.popUp_Notation = new GameObject("notation");
 			manager.popUp_Notation.SetActive(value: false);
 			FollowTarget target = new GameObject("follow target").AddComponent<FollowTarget>();
@@ -31,7 +31,7 @@ namespace CTSIB
 		public static void Main(string[] args)
 		{
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-			FollowTarget target = Build(float.Parse(args[0]), float.Parse(args[1]), args.Length > 2 ? Enum.Parse<FollowTarget.Orientation>(args[2]) : FollowTarget.Orientation.HORIZONTAL);
+			FollowTarget target = Build(float.Parse(args[0]), float.Parse(args[1]), Enum.Parse<FollowTarget.Orientation>(args.Length > 2 ? args[2] : "HORIZONTAL"));
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine: the members that the project calls, and MonoBehaviour.Frame, the
-// engine's part of a frame.
+// A plain stand-in for the Unity engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,11 +8,7 @@ namespace UnityEngine
 {
 	public struct Vector3
 	{
-		public float x;
-
-		public float y;
-
-		public float z;
+		public float x, y, z;
 
 		public static Vector3 forward = new Vector3(0f, 0f, 1f);
 
@@ -33,11 +28,6 @@ namespace UnityEngine
 			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		}
 
-		public static Vector3 operator -(Vector3 a, Vector3 b)
-		{
-			return a + b * -1f;
-		}
-
 		public static Vector3 operator *(Vector3 a, float d)
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
@@ -45,7 +35,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return $"({x:F2}, {y:F2}, {z:F2})";
+			return FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
 		}
 	}
 
@@ -129,17 +119,16 @@ namespace UnityEngine
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
-			position = point + Turn(position - point, axis, angle);
+			position = point + Turn(position + point * -1f, axis, angle);
 			forward = Turn(forward, axis, angle);
 		}
 
 		public void LookAt(Vector3 worldPosition)
 		{
-			Vector3 v = worldPosition - position;
+			Vector3 v = worldPosition + position * -1f;
 			forward = v * (1f / MathF.Sqrt(v.x * v.x + v.y * v.y + v.z * v.z));
 		}
 
-		// Rodrigues' formula
 		private static Vector3 Turn(Vector3 v, Vector3 k, float angle)
 		{
 			float a = angle * MathF.PI / 180f;
