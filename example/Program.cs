@@ -15,7 +15,7 @@ namespace CTSIB
 			manager.feedBackTargetHorizontal = new GameObject("horizontal").AddComponent<Slider>();
 			manager.feedBackTargetVertical = new GameObject("vertical").AddComponent<Slider>();
 			manager.popUp_Notation = new GameObject("notation");
-			manager.popUp_Notation.SetActive(value: false);
+			manager.popUp_Notation.SetActive(false);
 			FollowTarget target = new GameObject("follow target").AddComponent<FollowTarget>();
 			target.orientation = orientation;
 			target.camera = new GameObject("camera").transform;

@@ -139,9 +139,9 @@ namespace CTSIB
 			// This is the world forward, not the camera's. Markers sit one unit away, rotated by
 			// ±amplitude/2 degrees.
 			_startCameraForward = Vector3.forward;
-			left.gameObject.SetActive(value: true);
-			right.gameObject.SetActive(value: true);
-			cursor.gameObject.SetActive(value: true);
+			left.gameObject.SetActive(true);
+			right.gameObject.SetActive(true);
+			cursor.gameObject.SetActive(true);
 			left.transform.position = _startCameraPosition + _startCameraForward;
 			right.transform.position = _startCameraPosition + _startCameraForward;
 			left.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, (0f - SceneManager.instance.amplitude) / 2f);
@@ -160,9 +160,9 @@ namespace CTSIB
 				Debug.Log("Hide");
 				_active = false;
 				_soundOnly = false;
-				left.gameObject.SetActive(value: false);
-				right.gameObject.SetActive(value: false);
-				cursor.gameObject.SetActive(value: false);
+				left.gameObject.SetActive(false);
+				right.gameObject.SetActive(false);
+				cursor.gameObject.SetActive(false);
 			}
 		}
 
@@ -174,9 +174,9 @@ namespace CTSIB
 				_active = false;
 				// Unlike Hide, this keeps time advancing and cues playing.
 				_soundOnly = true;
-				left.gameObject.SetActive(value: false);
-				right.gameObject.SetActive(value: false);
-				cursor.gameObject.SetActive(value: false);
+				left.gameObject.SetActive(false);
+				right.gameObject.SetActive(false);
+				cursor.gameObject.SetActive(false);
 			}
 		}
 
