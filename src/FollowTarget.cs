@@ -71,14 +71,14 @@ namespace CTSIB
 			}
 			if (_active)
 			{
-				float num = Mathf.Lerp(0f - SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
+				float num = Mathf.Lerp(-SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
 				cursor.transform.position = _startCameraPosition + _startCameraForward;
 				cursor.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, num);
 				cursor.transform.LookAt(_startCameraPosition);
 			}
 			if (_active || _soundOnly)
 			{
-				float num2 = Mathf.Lerp(0f - SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
+				float num2 = Mathf.Lerp(-SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
 				SceneManager.instance.feedBackTargetHorizontal.value = num2;
 				// The vertical feedback uses the opposite sign.
 				SceneManager.instance.feedBackTargetVertical.value = 0f - num2;
@@ -144,12 +144,12 @@ namespace CTSIB
 			cursor.gameObject.SetActive(true);
 			left.transform.position = _startCameraPosition + _startCameraForward;
 			right.transform.position = _startCameraPosition + _startCameraForward;
-			left.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, (0f - SceneManager.instance.amplitude) / 2f);
+			left.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, -SceneManager.instance.amplitude / 2f);
 			right.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, SceneManager.instance.amplitude / 2f);
 			left.transform.LookAt(_startCameraPosition);
 			right.transform.LookAt(_startCameraPosition);
 			cursor.transform.position = _startCameraPosition + _startCameraForward;
-			cursor.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, Mathf.Lerp(0f - SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, 0f));
+			cursor.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, Mathf.Lerp(-SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, 0f));
 			cursor.transform.LookAt(_startCameraPosition);
 		}
 
