@@ -71,17 +71,17 @@ namespace CTSIB
 			}
 			if (_active)
 			{
-				float num = Mathf.Lerp(-SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
+				float angle = Mathf.Lerp(-SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
 				cursor.transform.position = _startCameraPosition + _startCameraForward;
-				cursor.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, num);
+				cursor.transform.RotateAround(_startCameraPosition, (orientation == Orientation.HORIZONTAL) ? Vector3.up : Vector3.right, angle);
 				cursor.transform.LookAt(_startCameraPosition);
 			}
 			if (_active || _soundOnly)
 			{
-				float num2 = Mathf.Lerp(-SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
-				SceneManager.instance.feedBackTargetHorizontal.value = num2;
+				float angle = Mathf.Lerp(-SceneManager.instance.amplitude / 2f, SceneManager.instance.amplitude / 2f, GetDelta());
+				SceneManager.instance.feedBackTargetHorizontal.value = angle;
 				// The vertical feedback uses the opposite sign.
-				SceneManager.instance.feedBackTargetVertical.value = 0f - num2;
+				SceneManager.instance.feedBackTargetVertical.value = 0f - angle;
 				// Each cue plays once per change of sweep. It is still recorded while the notation
 				// pop-up is open, so it is not played late when the pop-up closes.
 				if (ToTheRight() && _lastAudioPlayed != audioSourceLeft)
